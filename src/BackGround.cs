@@ -87,6 +87,7 @@ public class BackGround : MonoBehaviour
 				// Sign is flipped so that climbing (positive y speed) scrolls the backdrop
 				// downward.
 				moveDericiton = -player.moveDirection.y * Time.smoothDeltaTime;//the moving speed of player
+				BackGroundElementsMove(Vector3.up*moveDericiton);//clouds and meteorites move with the player
 				backGround0.Translate(Vector3.up*moveDericiton*0.01f);//recalculated moving speed to make the background mesh move back
 				backGround1.Translate(Vector3.up*moveDericiton*0.01f);
 				// Both containers below 7 means the upper one is in view, so the lower one is

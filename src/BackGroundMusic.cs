@@ -6,10 +6,25 @@ using UnityEngine;
 public class BackGroundMusic : MonoBehaviour {
 	
 		public		 AudioClip				backGroundMusic;
+		private		 GameData				gamData;
+
+		void Awake ()
+		{
+			gamData = GameObject.FindGameObjectWithTag("GamDatMan").GetComponent<GameData>();
+			MusicSize();
+		}
 
 		void Start () 
 		{
 			 	audio.clip = backGroundMusic;
 			    audio.Play();
+		}
+
+		void MusicSize ()
+		{
+			if(audio)
+			{
+				audio.volume = gamData.musicSize*0.2f;
+			}
 		}
 }
