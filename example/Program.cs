@@ -86,12 +86,12 @@ public static class Scenes
 		}
 
 		AudioSource music = Audio ("BackGroundMusic");
-		music.gameObject.AddComponent<BackGroundMusic> ().backGroundMusic = new AudioClip ("menu_music");
+		AudioClip menuMusic = music.gameObject.AddComponent<BackGroundMusic> ().backGroundMusic = new AudioClip ("menu_music");
 		AudioSource buttons = Audio ("ButtonMusic");
 		buttons.gameObject.AddComponent<LongAudioSize> ();
 		menu.backMusic = music;
 		menu.buttonAudio = buttons;
-		menu.clips = new[] { music.gameObject.GetComponent<BackGroundMusic> ().backGroundMusic, new AudioClip ("button") };
+		menu.clips = new[] { menuMusic, new AudioClip ("button") };
 		menu.musicRender = Mesh ("MusicSwitch", ui, "music_ON");
 		menu.soundRender = Mesh ("SoundSwitch", ui, "soundFX_ON");
 		menu.musicTexture = new[] { new Texture2D ("music_ON"), new Texture2D ("music_OFF") };
