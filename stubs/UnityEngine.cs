@@ -32,10 +32,7 @@ namespace UnityEngine
 				go.transform.parent = null;
 				Engine.objects.Remove (go);
 			} else if (obj is Component c) {
-				if (c is MonoBehaviour mb && mb.live) {
-					mb.live = false;
-					Engine.Call (mb, "OnDisable");
-				}
+				(c as MonoBehaviour)?.Disable ();
 				c.gameObject.components.Remove (c);
 			}
 			if (obj != null)
@@ -76,10 +73,8 @@ namespace UnityEngine
 			active = value;
 			Engine.Print (name + (value ? " shown" : " hidden"));
 			if (!value)
-				foreach (MonoBehaviour mb in components.OfType<MonoBehaviour> ().Where (b => b.live).ToArray ()) {
-					mb.live = false;
-					Engine.Call (mb, "OnDisable");
-				}
+				foreach (MonoBehaviour mb in components.OfType<MonoBehaviour> ().ToArray ())
+					mb.Disable ();
 		}
 
 		public T AddComponent<T> () where T : Component, new()
@@ -159,6 +154,14 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, live, started;
+
+		internal void Disable ()
+		{
+			if (live) {
+				live = false;
+				Engine.Call (this, "OnDisable");
+			}
+		}
 
 		public void StartCoroutine (IEnumerator routine)
 		{
