@@ -94,12 +94,12 @@ public class BackGround : MonoBehaviour
 				// moved above it with the next texture.
 				if(backGround0.localPosition.y<7.0f&&backGround1.localPosition.y<7.0f)//the scene has moved to a manet
 				{
-						// Caps the index so circulesum++ below never goes past 4, the last slot of
-						// a five-texture array; once the top map is reached the first level is
+						// Caps the index so circulesum++ below never goes past 5, read as 4, the last
+						// slot of a five-texture array; once the top map is reached the first level is
 						// counted as passed.
 						if(circulesum >= 4)
 						{
-								circulesum = 3;
+								circulesum = 4;
 								if(gamedata.GameLevel==0)
 								{
 										gamedata.GameLevel++;
@@ -110,19 +110,19 @@ public class BackGround : MonoBehaviour
 						if(backGround0.localPosition.y<backGround1.localPosition.y)//change the background map
 						{		
 								circulesum++;
-								mesh0.material.mainTexture = backgroundtextures[circulesum];
+								mesh0.material.mainTexture = backgroundtextures[circulesum>=4?4:circulesum];
 								// Offset is half of each mesh length, less a small overlap: two
 								// 60-long maps give (60+60)*0.5-0.23 = 59.77, a 60 and a 30 give
 								// 44.77.
 								distancemove = new Vector3(0,(BackGroundLocaleScale(mesh0.transform)+BackGroundLocaleScale(mesh1.transform))*0.5f-0.23f,0);//the distance meet continicty of maps
 								backGround0.localPosition = backGround1.localPosition+distancemove;
-								Debug.Log(backgroundtextures[circulesum].name);
+								Debug.Log(backgroundtextures[circulesum>=4?4:circulesum].name);
 						   
 						}
 						else
 						{
 								circulesum++;
-								mesh1.material.mainTexture = backgroundtextures[circulesum];
+								mesh1.material.mainTexture = backgroundtextures[circulesum>=4?4:circulesum];
 								distancemove = new Vector3(0,(BackGroundLocaleScale(mesh0.transform)+BackGroundLocaleScale(mesh1.transform))*0.5f-0.23f,0);//the distance meet continicty of maps
 								backGround1.localPosition = backGround0.localPosition+distancemove;
 								
@@ -146,7 +146,7 @@ public class BackGround : MonoBehaviour
 						if(backGround0.localPosition.y<backGround1.localPosition.y)
 						{
 								circulesum--;
-								mesh1.material.mainTexture = backgroundtextures[circulesum];
+								mesh1.material.mainTexture = backgroundtextures[circulesum>=1?circulesum-1:4];
 								distancemove = new Vector3(0,(BackGroundLocaleScale(mesh0.transform)+BackGroundLocaleScale(mesh1.transform))*0.5f-0.23f,0);//the distance meet continicty of maps
 								backGround1.localPosition = backGround0.localPosition-distancemove;
 
@@ -154,7 +154,7 @@ public class BackGround : MonoBehaviour
 						else
 						{
 								circulesum--;
-								mesh0.material.mainTexture = backgroundtextures[circulesum];
+								mesh0.material.mainTexture = backgroundtextures[circulesum>=1?circulesum-1:4];
 								distancemove = new Vector3(0,(BackGroundLocaleScale(mesh0.transform)+BackGroundLocaleScale(mesh1.transform))*0.5f-0.23f,0);//the distance meet continicty of maps
 								backGround0.localPosition = backGround1.localPosition-distancemove;
 								

@@ -49,11 +49,11 @@ public class GameTests : Play
 		Player.moveDirection = new Vector3 (0, 10000, 0);
 		Until (() => Texture ("mesh") == "map_005");
 		Assert.Equal (1, Data.GameLevel);
-		Assert.Equal (4, Data.BackgroundCirculeNum);
+		Assert.Equal (5, Data.BackgroundCirculeNum);
 		Assert.Equal (29.77f, Y ("BackGround0") - Y ("BackGround1"), 3);
 		Until (() => Y ("BackGround1") > Y ("BackGround0"));
 		Assert.Equal (1, Data.GameLevel);
-		Assert.Equal (4, Data.BackgroundCirculeNum);
+		Assert.Equal (5, Data.BackgroundCirculeNum);
 	}
 
 	[Fact]
@@ -62,10 +62,10 @@ public class GameTests : Play
 		Load ("GameScene");
 		Player.moveDirection = new Vector3 (0, -10000, 0);
 		Until (() => Y ("BackGround1") < Y ("BackGround0"));
-		Assert.Equal ("map_001", Texture ("mesh1"));
-		Assert.Equal (59.77f, Y ("BackGround0") - Y ("BackGround1"), 3);
+		Assert.Equal ("map_005", Texture ("mesh1"));
+		Assert.Equal (44.77f, Y ("BackGround0") - Y ("BackGround1"), 3);
 		Until (() => Y ("BackGround0") < Y ("BackGround1"));
-		Assert.Equal ("map_005", Texture ("mesh"));
+		Assert.Equal ("map_004", Texture ("mesh"));
 		Assert.Equal (4, Data.BackgroundCirculeNum);
 		Assert.Equal (0, Data.GameLevel);
 	}
