@@ -17,18 +17,18 @@ public class SocialShare : MonoBehaviour {
 		// Callback target name must match the GameObject ShareSDK reports back to.
 		cn.sharesdk.unity3d.ShareSDK.setCallbackObjectName("Main Camera");
 		cn.sharesdk.unity3d.ShareSDK.open("YOUR_SHARESDK_APP_KEY");
-		System.Collections.Hashtable content4 = new System.Collections.Hashtable();
-		content4.Add("api_key","YOUR_FACEBOOK_APP_ID");
-		content4.Add("app_secret","YOUR_FACEBOOK_APP_SECRET");
+		System.Collections.Hashtable facebookConfig = new System.Collections.Hashtable();
+		facebookConfig.Add("api_key","YOUR_FACEBOOK_APP_ID");
+		facebookConfig.Add("app_secret","YOUR_FACEBOOK_APP_SECRET");
 		
-		cn.sharesdk.unity3d.ShareSDK.setPlatformConfig(cn.sharesdk.unity3d.PlatformType.Facebook, content4);
+		cn.sharesdk.unity3d.ShareSDK.setPlatformConfig(cn.sharesdk.unity3d.PlatformType.Facebook, facebookConfig);
 		
-		System.Collections.Hashtable content2 = new System.Collections.Hashtable();
-		content2.Add("consumer_key","YOUR_TWITTER_CONSUMER_KEY");
-		content2.Add("consumer_secret","YOUR_TWITTER_CONSUMER_SECRET");
-		content2.Add("redirect_uri","http://www.candygame.example");
+		System.Collections.Hashtable twitterConfig = new System.Collections.Hashtable();
+		twitterConfig.Add("consumer_key","YOUR_TWITTER_CONSUMER_KEY");
+		twitterConfig.Add("consumer_secret","YOUR_TWITTER_CONSUMER_SECRET");
+		twitterConfig.Add("redirect_uri","http://www.candygame.example");
 		
-		cn.sharesdk.unity3d.ShareSDK.setPlatformConfig(cn.sharesdk.unity3d.PlatformType.Twitter, content2);
+		cn.sharesdk.unity3d.ShareSDK.setPlatformConfig(cn.sharesdk.unity3d.PlatformType.Twitter, twitterConfig);
 		}
 		
 	IEnumerator HighestScoreScreenshot()
@@ -46,7 +46,7 @@ public class SocialShare : MonoBehaviour {
 	{       
 			StartCoroutine(ShowContent(game.name));
 	}
-		IEnumerator ShowContent(string name0)
+		IEnumerator ShowContent(string buttonName)
 		{   
 			// Waits so the share button's own frame is done before opening the native view.
 			yield return new WaitForSeconds(0.2f);
@@ -58,7 +58,7 @@ public class SocialShare : MonoBehaviour {
 			content["type"] = System.Convert.ToString((int)ShareType.Image);
 			cn.sharesdk.unity3d.ShareResultEvent evt = new cn.sharesdk.unity3d.ShareResultEvent(ShareResultHandler);
 			// Case labels must match the button GameObject names.
-			switch(name0)
+			switch(buttonName)
 			{
 					case "Facebook":
 									cn.sharesdk.unity3d.ShareSDK.showShareView(cn.sharesdk.unity3d.PlatformType.Facebook,content,null);
