@@ -303,10 +303,10 @@ public class MenuScene : MonoBehaviour
 
 	private string CurrentAnimationClipName ()
 	{
-		AnimationInfo[] ae = menuUIAnimator.GetCurrentAnimationClipState (0);
+		AnimationInfo[] clipStates = menuUIAnimator.GetCurrentAnimationClipState (0);
 
-		if (ae.Length > 0) {
-			return ae [0].clip.name;
+		if (clipStates.Length > 0) {
+			return clipStates [0].clip.name;
 		} else {
 			return "null";
 		}
